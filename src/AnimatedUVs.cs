@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class AnimatedUVs : MonoBehaviour {
+	public int materialIndex;
+	public Vector2 uvAnimationRate = new Vector2(1.0f, 0.0f);
+	public string textureName = "_MainTex";
+	
+	Vector2 uvOffset = Vector2.zero;
+
+	void LateUpdate() {
+		// The offset keeps accumulating even while the renderer is disabled.
+		uvOffset += (uvAnimationRate * Time.deltaTime);
+		if (renderer.enabled) {
+			renderer.materials[materialIndex].SetTextureOffset(textureName, uvOffset);
+		}
+	}
+}

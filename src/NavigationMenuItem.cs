@@ -1,0 +1,19 @@
+using ApplicationAnalytics;
+using UnityEngine;
+
+public class NavigationMenuItem : MonoBehaviour
+{
+	public UILabel label;
+	public UILabel icon;
+
+	/// <summary>
+	/// Logs the entry label. NavigationButton on the same object handles the navigation.
+	/// </summary>
+	private void OnClick()
+	{
+		string lable = label.text;
+
+		ApplicationManager.analyticsWrapper.LogButtonPressed(lable, "menu_button_pressed");
+	}
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Attachable subclass; all logic lives in TextRecoAbstractBehaviour.
+/// </summary>
+public class TextRecoBehaviour : TextRecoAbstractBehaviour
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Attachable subclass of UserDefinedTargetBuildingAbstractBehaviour.
+/// </summary>
+public class UserDefinedTargetBuildingBehaviour : UserDefinedTargetBuildingAbstractBehaviour
+{
+}
