@@ -133,10 +133,10 @@ public static class AnalyticsKeys
             public static readonly String OUTSIDE_ACTIVITY_NAME = "outside_activity_name";
             public static readonly String OUTSIDE_ACTIVITY_URL = "outside_activity_url";
             /// <summary>
-            /// This name has no underscore before "counter", so it differs from
+            /// This name is the same as
             /// Experience.Parameters.COUNTER ("user_experience_counter").
             /// </summary>
-            public static readonly String USER_EXPERIENCE_COUNTER = "user_experiencecounter";
+            public static readonly String USER_EXPERIENCE_COUNTER = "user_experience_counter";
             public static readonly String EXPERIENCE_ID = "experience_id";
             /// <summary>
             /// The same string as Target.Parameters.ID and Experience.Parameters.TARGET_ID, so at

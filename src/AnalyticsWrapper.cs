@@ -244,9 +244,9 @@ public class AnalyticsWrapper : IAnalyticsApp, IAnalyticsError, IAnalyticsExperi
 
         Dictionary<string, string> analyticsData = GenerateDefaultTargetEventData(AnalyticsKeys.Target.Log.ACQUIRED, defaultTargetParameters);
 
-        // Target events are tagged ExperienceAnalytics here, so back-ends filtered to
-        // TargetAnalytics never receive them.
-        EnqueueExperienceEvent(analyticsData);
+        // Target events are tagged TargetAnalytics here, so back-ends filtered to
+        // TargetAnalytics receive them.
+        EnqueueTargetEvent(analyticsData);
     }
 
     public void LogTargetLost(AnalyticsDefaultTargetParameters defaultTargetParameters)
@@ -259,7 +259,7 @@ public class AnalyticsWrapper : IAnalyticsApp, IAnalyticsError, IAnalyticsExperi
 
         analyticsData.Add(AnalyticsKeys.Target.Parameters.DURATION, timeAcquired);
 
-        EnqueueExperienceEvent(analyticsData);
+        EnqueueTargetEvent(analyticsData);
     }
 
     private Dictionary<string, string> GenerateDefaultTargetEventData(string eventName, AnalyticsDefaultTargetParameters defaultTargetParameters)
@@ -277,7 +277,7 @@ public class AnalyticsWrapper : IAnalyticsApp, IAnalyticsError, IAnalyticsExperi
     }
 
     /// <summary>
-    /// This method is never called from the target log methods shown above.
+    /// The target log methods above queue their events through this method.
     /// </summary>
     private void EnqueueTargetEvent(Dictionary<string, string> analyticsData)
     {

@@ -93,6 +93,7 @@ public class TargetReticle : SingletonBehavior<TargetReticle>
         }
         else if ((mode == Mode.Acquire) && (desired_mode == Mode.LeftAcquire))
         {
+            mode = Mode.LeaveAcquire;
             LeaveAcquireMode();
         }
         else if ((mode == Mode.LeaveAcquire) && (desired_mode == Mode.LeftAcquire))
