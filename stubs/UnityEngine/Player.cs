@@ -373,8 +373,12 @@ namespace UnityEngine
 			catch (TargetInvocationException e)
 			{
 				Debug.LogException(e.InnerException);
-				return null;
 			}
+			catch (ArgumentException)
+			{
+				Debug.LogError(b.GetType().Name + "." + name + " can't take " + args[0]);
+			}
+			return null;
 		}
 
 		internal static void Send(GameObject go, string name, object value, bool has_value)
