@@ -36,7 +36,10 @@ public class AnalyticsServer
             while (true)
             {
                 using (TcpClient client = listener.AcceptTcpClient())
-                    Serve(client.GetStream());
+                {
+                    try { Serve(client.GetStream()); }
+                    catch (Exception e) when (e is FormatException || e is IOException) { Console.WriteLine("Analytics server: bad request: " + e.Message); }
+                }
             }
         }
         catch (SocketException) { }
