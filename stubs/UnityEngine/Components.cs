@@ -121,8 +121,6 @@ namespace UnityEngine
 
 		public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
 		public void AddClip(AnimationClip clip, string newName) { states.Add(new AnimationState { name = newName, clip = clip }); }
-		public bool isPlaying { get { return states.Any(s => s.enabled); } }
-		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
 		/// <summary>Plays that clip from its start and stops the others.</summary>
 		public bool Play(string name)

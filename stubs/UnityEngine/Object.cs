@@ -30,14 +30,6 @@ namespace UnityEngine
 		internal Object MemberwiseCopy() { return (Object)MemberwiseClone(); }
 
 		public static Object Instantiate(Object original) { return Player.Clone(original); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Player.Clone(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return copy;
-		}
 		public static void Destroy(Object obj) { Player.Destroy(obj); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return Player.FindObjects<T>(false); }
 	}
@@ -66,7 +58,6 @@ namespace UnityEngine
 		public void SetActive(bool value) { Player.SetActive(this, value); }
 
 		public T AddComponent<T>() where T : Component { return (T)Player.AddComponent(this, typeof(T)); }
-		public Component AddComponent(Type type) { return Player.AddComponent(this, type); }
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
@@ -106,7 +97,6 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
@@ -135,9 +125,7 @@ namespace UnityEngine
 		public void Invoke(string method, float time) { Player.Invoke(this, method, time); }
 		public void CancelInvoke() { Player.CancelInvoke(this, null); }
 		public void CancelInvoke(string method) { Player.CancelInvoke(this, method); }
-		public bool IsInvoking(string method) { return Player.IsInvoking(this, method); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Player.StopCoroutines(this); }
 	}
 
 	public partial class Transform : Component, IEnumerable
@@ -166,7 +154,6 @@ namespace UnityEngine
 			get { return parent_transform == null ? local_rotation : parent_transform.rotation * local_rotation; }
 			set { local_rotation = parent_transform == null ? value : Quaternion.Inverse(parent_transform.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale
 		{
 			get { return parent_transform == null ? local_scale : Vector3.Scale(parent_transform.lossyScale, local_scale); }

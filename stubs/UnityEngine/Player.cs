@@ -404,11 +404,6 @@ namespace UnityEngine
 			invocations.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invocations.Any(i => i.owner == owner && i.method == method);
-		}
-
 		/// <summary>Runs the coroutine to its first yield at once, then from the frames.</summary>
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
 		{
@@ -417,8 +412,6 @@ namespace UnityEngine
 			Step(r);
 			return r.handle;
 		}
-
-		internal static void StopCoroutines(MonoBehaviour owner) { routines.RemoveAll(r => r.owner == owner); }
 
 		static bool Ready(Routine r)
 		{

@@ -103,10 +103,6 @@ namespace UnityEngine
 			return v != null && int.TryParse(v, out i) ? i : defaultValue;
 		}
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key) ?? defaultValue; }
-		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return Get(key) != null; }
-		public static void Save() { }
 
 		static string Get(string key)
 		{
