@@ -14,7 +14,9 @@ using Xunit;
 static class Fixture
 {
 	public static readonly AnalyticsServer server = new AnalyticsServer();
-	static readonly string proxy = server.Start();
+
+	/// <summary>Runs before any test's first call here, so no request leaves before the proxy is set.</summary>
+	static Fixture() { server.Start(); }
 
 	public static string NewDataFolder()
 	{
