@@ -17,7 +17,7 @@ public class AnalyticsTests
 		AnalyticsManager manager = new GameObject("Analytics").AddComponent<AnalyticsManager>();
 		new AnalyticsDebugImplementationData().Create(manager);
 		new MixpanelImplementationData(mixpanel, "token", serializer).Create(manager);
-		return new AnalyticsWrapper(manager, "", "", "1", "tester", "os", () => 0, () => Vector2.zero, () => "10.0.0.1");
+		return new AnalyticsWrapper(manager, "", "", "1", "tester", "os", () => 0, () => Vector2.zero, () => "127.0.0.1");
 	}
 
 	[Fact]
@@ -34,7 +34,7 @@ public class AnalyticsTests
 				Player.Run(6);
 			});
 			Assert.DoesNotContain("job16", waiting);
-			Network.hostAddress = "10.1.2.3";
+			Network.hostAddress = "127.0.0.2";
 			Thread.Sleep(5500);
 			string log = null;
 			List<string> sent = Play.Sent("\"job16\"", 2, () => log = Fixture.Capture(() => Player.Run(6)));
@@ -44,7 +44,7 @@ public class AnalyticsTests
 				return "Firing Event: " + e.GetProperty("event").GetString() + string.Concat(e.GetProperty("properties").EnumerateObject()
 					.Where(p => p.Name != "token").Select(p => "; " + p.Name + ", " + p.Value.GetString())) + "\n";
 			}).ToArray();
-			Assert.All(lines, line => Assert.Contains("; ip_address, 10.1.2.3;", line));
+			Assert.All(lines, line => Assert.Contains("; ip_address, 127.0.0.2;", line));
 			Assert.InRange(log.IndexOf(lines[0]), 0, log.IndexOf(lines[1]));
 		}
 		finally { Network.hostAddress = null; }
