@@ -193,7 +193,7 @@ public class Host
 		for (int i = 0; i < args.Length; i += 2)
 		{
 			if (i + 1 < args.Length && args[i] == "--data") data = args[i + 1];
-			else if (i + 1 < args.Length && args[i] == "--init-error") QCARUnity.DeviceInitError = Enum.Parse<QCARUnity.InitError>(args[i + 1], true);
+			else if (i + 1 < args.Length && args[i] == "--init-error" && Enum.TryParse(args[i + 1], true, out QCARUnity.InitError error)) QCARUnity.DeviceInitError = error;
 			else
 			{
 				Console.Error.WriteLine("usage: example [--data DIR] [--init-error NAME]");

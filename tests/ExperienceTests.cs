@@ -85,7 +85,8 @@ public class ExperienceTests
 		}));
 		byte[] image = File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "Heart.png"));
 		string shared = Path.Combine(AndroidShare.GetCacheStoragePath(), "Heart.png");
-		Assert.Equal(image, File.ReadAllBytes(Path.Combine(AndroidShare.GetPictureStoragePath(), "Anatomy 4D", "Heart.png")));
+		string album = Play.Find<TargetBroker>("Heart Experience(Clone)").galleryAlbum;
+		Assert.Equal(image, File.ReadAllBytes(Path.Combine(AndroidShare.GetPictureStoragePath(), album, "Heart.png")));
 		Assert.Equal(image, File.ReadAllBytes(shared));
 		Assert.Contains("Toast: Target saved to Gallery!", log);
 		Assert.Contains("Share: " + shared + " (Share target)", log);
