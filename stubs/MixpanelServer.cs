@@ -24,11 +24,6 @@ public class AnalyticsServer
         return url;
     }
 
-    public void Stop()
-    {
-        listener.Stop();
-    }
-
     void AcceptLoop()
     {
         try

@@ -3,8 +3,6 @@ using UnityEngine;
 
 public class UITable : MonoBehaviour
 {
-	public Vector2 padding = Vector2.zero;
-
 	/// <summary>Stacks the active children top to bottom, in child order, by their widget heights.</summary>
 	public void Reposition()
 	{
@@ -16,9 +14,9 @@ public class UITable : MonoBehaviour
 			UIWidget w = child.GetComponent<UIWidget>();
 			float h = (w != null) ? w.height : 0f;
 			Vector3 pos = child.localPosition;
-			pos.y = y - padding.y - h * 0.5f;
+			pos.y = y - h * 0.5f;
 			child.localPosition = pos;
-			y -= h + padding.y * 2f;
+			y -= h;
 		}
 	}
 }
