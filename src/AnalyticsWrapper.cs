@@ -38,8 +38,8 @@ public class AnalyticsWrapper : IAnalyticsApp, IAnalyticsError, IAnalyticsExperi
 
     #region Incomplete event handling variables, this is what allows for needed/required values that cannot be accurately calculated at logging invocation time to be added later
     /// <summary>
-    /// A new timer is created on every failed flush and replaces this reference; earlier timers
-    /// still fire once, since AutoReset is off.
+    /// Created on the first failed flush and started again on each later one, so only one retry
+    /// is ever pending; AutoReset is off.
     /// </summary>
     private System.Timers.Timer flushTimer;
     /// <summary>
@@ -48,8 +48,8 @@ public class AnalyticsWrapper : IAnalyticsApp, IAnalyticsError, IAnalyticsExperi
     /// </summary>
     private bool gpsEnabled;
     /// <summary>
-    /// Events wait here until an IP address is available. Enqueue in AddToQueue runs outside the
-    /// lock, so it can race with a timer-thread drain.
+    /// Events wait here until an IP address is available. Enqueue and drain both take the lock,
+    /// since the drain can run on a timer thread.
     /// </summary>
     private Queue<AnalyticEvent> incompleteEvents = new Queue<AnalyticEvent>();
 
@@ -573,7 +573,10 @@ public class AnalyticsWrapper : IAnalyticsApp, IAnalyticsError, IAnalyticsExperi
     {
         // The new event is queued behind any older waiting events, so events are sent in the order
         // they were logged.
-        incompleteEvents.Enqueue(newEvent);
+        lock (incompleteEventsLock)
+        {
+            incompleteEvents.Enqueue(newEvent);
+        }
 
         UpdateGPSAvailability();
 
@@ -630,9 +633,12 @@ public class AnalyticsWrapper : IAnalyticsApp, IAnalyticsError, IAnalyticsExperi
 
         // The timer runs on a thread-pool thread, so MaybeCompleteEvents and the getters are also
         // called off Unity's main thread.
-        flushTimer = new System.Timers.Timer(5000);
-        flushTimer.AutoReset = false;
-        flushTimer.Elapsed += HandleFlushTimerElapsed;
+        if (flushTimer == null)
+        {
+            flushTimer = new System.Timers.Timer(5000);
+            flushTimer.AutoReset = false;
+            flushTimer.Elapsed += HandleFlushTimerElapsed;
+        }
         flushTimer.Start();
     }
 

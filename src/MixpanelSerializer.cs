@@ -154,7 +154,7 @@ public class MixpanelImplementation : AnalyticsImplementation
 		byte[] ascii = Encoding.ASCII.GetBytes(builder.ToString());
 		byte[] data = GetBase64(ascii, 0, ascii.Length);
 
-		return mixpanelRoot + Encoding.UTF8.GetString(data);
+		return mixpanelRoot + Uri.EscapeDataString(Encoding.UTF8.GetString(data));
 	}
 	
 	void WebRequestSendEvent(string url)
@@ -162,9 +162,9 @@ public class MixpanelImplementation : AnalyticsImplementation
 		try
 		{
 			System.Net.WebRequest request = System.Net.WebRequest.Create(url);
-			// The response is only awaited, not read; any failure is logged and the event is
-			// dropped.
-			request.GetResponse();
+			// The response is only awaited and closed, not read; any failure is logged and the
+			// event is dropped.
+			request.GetResponse().Close();
 		}
 		catch (Exception ex)
 		{

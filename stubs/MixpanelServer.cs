@@ -50,10 +50,11 @@ public class AnalyticsServer
         {
             // A proxy gets the absolute URL; a direct request only the path.
             Uri uri = new Uri(new Uri("http://127.0.0.1/"), request[1]);
+            // The query is read as a web server reads one: a plus is a space.
             foreach (string pair in uri.Query.TrimStart('?').Split('&'))
             {
                 if (uri.AbsolutePath != "/track/" || !pair.StartsWith("data=")) continue;
-                string json = Encoding.UTF8.GetString(Convert.FromBase64String(Uri.UnescapeDataString(pair.Substring(5))));
+                string json = Encoding.UTF8.GetString(Convert.FromBase64String(Uri.UnescapeDataString(pair.Substring(5).Replace('+', ' '))));
                 Console.WriteLine("Analytics server received: " + json);
                 if (Received != null) Received(json);
             }

@@ -35,7 +35,12 @@ public class AnalyticsTests
 			});
 			Assert.DoesNotContain("job16", waiting);
 			Network.hostAddress = "127.0.0.2";
+			int asked = 0;
+			AnalyticsWrapper noAddress = new AnalyticsWrapper(null, "", "", "1", "tester", "os", () => 0, () => Vector2.zero, () => { Interlocked.Increment(ref asked); return ""; });
+			for (int i = 0; i < 3; i++) noAddress.LogButtonPressed("Waiting", "job16");
 			Thread.Sleep(5500);
+			// One look per event, then one retry for all of them.
+			Assert.Equal(4, asked);
 			string log = null;
 			List<string> sent = Play.Sent("\"job16\"", 2, () => log = Fixture.Capture(() => Player.Run(6)));
 			string[] lines = new[] { "First", "Second" }.Select(name =>
@@ -74,7 +79,7 @@ public class AnalyticsTests
 	public void MixpanelRequestIsStandardBase64ForEveryRemainder()
 	{
 		AnalyticsWrapper wrapper = Wrapper(AnalyticInterface.ApplicationAnalytics, data => "{\"b\":\"" + data["button_name"] + "\"}");
-		string[] names = { "a", "ab", "abc" };
+		string[] names = { "a>>>", "ab>>>", "abc>>>" };
 		List<string> sent = Play.Sent("\"b64\"", 3, () =>
 		{
 			foreach (string name in names) wrapper.LogButtonPressed(name, "b64");
