@@ -57,12 +57,12 @@ public class AnimScaleSpeedBPM : MonoBehaviour
     private void OnAccessoryConnected(string data)
     {
         Debug.Log("OnAccessoryConnected");
-        ConnectAccessory();
     }
 
     private void OnAccessoryDisconnected(string data)
     {
         Debug.Log("OnAccessoryDisconnected");
+        ConnectAccessory();
     }
 
     private static class API

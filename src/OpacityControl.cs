@@ -39,7 +39,7 @@ public class OpacityControl : PinnedMonoBehaviour<OpacityControl>
         }
     }
 
-    public static void Hide() { UpdateVisibility(); }
+    public static void Hide() { if (OpacityControl.instance) { OpacityControl.instance.AnimateOut(); } }
 
     private void Awake()
     {

@@ -267,6 +267,12 @@ public class Wheel : PinnedMonoBehaviour<Wheel> {
 			}
 
 			float theta = azimuth - last_azimuth;
+			// Across the wrap from 2π to 0 the change is taken the short way round.
+			if (theta > Mathf.PI) {
+				theta -= Mathf.PI * 2.0f;
+			} else if (theta < -Mathf.PI) {
+				theta += Mathf.PI * 2.0f;
+			}
 			// Degrees per second from this frame's angular change; a release halves it.
 			hub_velocity = theta * Mathf.Rad2Deg / Time.deltaTime;
 			slowing_down = false;

@@ -38,6 +38,9 @@ public class WheelTests
 		float hub = Angle("Hub");
 		Assert.InRange(hub, 1f, 359f);
 		Assert.Equal(0, Math.IEEERemainder(hub, 36), 0.01);
+		// Two mirrored drags below and above the hub, the first across the angle where the pointer's bearing wraps, cancel out.
+		Run(host, "drag 1324 84 1544 84", "wait 5", "drag 1324 684 1544 684", "wait 5");
+		Assert.Equal(hub, Angle("Hub"), 0.01f);
 
 		string log = Fixture.Capture(() => Run(host, "tap Spoke 0", "tap Spoke 1", "tap Spoke 2", "tap Spoke 3", "tap Spoke 4", "wait 5"));
 		ToggleControlSink[] sinks = ControlBroker.instance.toggleControlSinks;
@@ -63,6 +66,10 @@ public class WheelTests
 		Run(host, "slide Opacity Slider 0.5");
 		Assert.All(ControlBroker.instance.opacitySink.renderers, r => Assert.Equal(0.15f + 0.85f * 0.5f, r.material.color.a, 0.0001f));
 		Run(host, "tap Spoke 9", "wait 1");
+		Assert.False(Shown("Opacity Panel"));
+		Run(host, "tap Spoke 4", "wait 1");
+		OpacityControl.Hide();
+		Run(host, "wait 1");
 		Assert.False(Shown("Opacity Panel"));
 	}
 

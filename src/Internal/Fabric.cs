@@ -94,8 +94,10 @@ class FabricCoroutine : IEnumerator
 			}
 	        else
 			{
-				// Any other yielded value is not allowed while on the pool thread.
-				throw new InvalidOperationException();
+				// Any other yielded value is not allowed while on the pool thread; it is logged and
+				// ends the coroutine.
+				Debug.LogException(new InvalidOperationException());
+				break;
 			}
 	    }
 	
