@@ -40,10 +40,10 @@ public class AnimScaleSpeedBPM : MonoBehaviour
         }
 
         // For example, 75 BPM / 112.5 gives about 0.67x playback speed.
-        float num = bpm / referenceBPM;
+        float speed = bpm / referenceBPM;
 
         animation[animClip].normalizedSpeed = 1f;
-        animation[animClip].speed = num;
+        animation[animClip].speed = speed;
         animation[animClip].enabled = true;
         animation[animClip].wrapMode = WrapMode.Loop;
         animation.Play(animClip);

@@ -20,12 +20,12 @@ public class FractionalWidgetScale : MonoBehaviour
 
 		// World size times scale, minus padding on both sides. For example, 400 wide, scale 0.5
 		// and padding 10 gives 180.
-		Vector2 worldCorners = ((Vector2)rect.worldCorners[2] - (Vector2)rect.worldCorners[0]);
-		worldCorners.Scale(scale);
-		worldCorners -= padding * 2f;
+		Vector2 size = ((Vector2)rect.worldCorners[2] - (Vector2)rect.worldCorners[0]);
+		size.Scale(scale);
+		size -= padding * 2f;
 
-		int width = Mathf.FloorToInt(worldCorners.x);
-		int height = Mathf.FloorToInt(worldCorners.y);
+		int width = Mathf.FloorToInt(size.x);
+		int height = Mathf.FloorToInt(size.y);
 		widget = GetComponent<UIWidget>();
 		if (width > 0)
 		{

@@ -11,9 +11,7 @@ public class NavigationMenuItem : MonoBehaviour
 	/// </summary>
 	private void OnClick()
 	{
-		string lable = label.text;
-
-		ApplicationManager.analyticsWrapper.LogButtonPressed(lable, "menu_button_pressed");
+		ApplicationManager.analyticsWrapper.LogButtonPressed(label.text, "menu_button_pressed");
 	}
 
 }

@@ -155,8 +155,8 @@ public class TargetReticle : SingletonBehavior<TargetReticle>
         tweens_pending = 2;
         // Arms move 1000 units past the sides and 50 past the top and bottom. A 1024×768 area
         // gives (-1512,-434) and (1512,434).
-        Vector3 p0 = new Vector3(-extent.x + -1000f, -extent.y - 50f);
-        Vector3 p1 = new Vector3(extent.x - -1000, extent.y + 50f);
+        Vector3 p0 = new Vector3(-extent.x - 1000f, -extent.y - 50f);
+        Vector3 p1 = new Vector3(extent.x + 1000f, extent.y + 50f);
         {
             TweenPosition tween = TweenPosition.Begin(l7_left, 0.5f, p0);
             tween.method = UITweener.Method.EaseIn;
