@@ -29,8 +29,6 @@ public class TargetSaveButton : MonoBehaviour
     {
         button.isEnabled = false;
 
-        bool saveImage = false;
-
         // For example, this gives <pictures>/Anatomy 4D/<filename>.png with the default album.
         string filename = Path.Combine(AndroidShare.GetPictureStoragePath(), TargetBroker.instance.galleryAlbum + "/" + TargetBroker.instance.filename + ".png");
 
